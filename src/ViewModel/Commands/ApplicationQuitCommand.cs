@@ -1,0 +1,11 @@
+namespace WebGate.ViewModel.Commands
+{
+    class ApplicationQuitCommand : CommonCommand
+    {
+        private void QuitApplication(object parameter)
+        {
+            var app = System.Windows.Application.Current;
+            app.Shutdown();
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using System.Windows;
+using System.Windows.Forms.Integration;
+
+namespace WebGate.ViewModel.DependencyObjects
+{
+    public class FormHostDependencyObject : WindowsFormsHost
+    {
+        public static readonly DependencyProperty ContentControlProperty = 
+            DependencyProperty.RegisterAttached("ContentControl", typeof(string), typeof(FormHostDependencyObject), new FrameworkPropertyMetadata("", PropertyChaged));
+
+        public static void SetContentControl(UIElement element, string value)
+        {
+            element.SetValue(ContentControlProperty, value);
+        }
+
+        private static void PropertyChaged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs e)
+        {
+            FormHostDependencyObject formHostDependencyObject = (FormHostDependencyObject)dependencyObject;
+            formHostDependencyObject.Child = (System.Windows.Forms.Control)e.NewValue;
+        }
+    }
+}

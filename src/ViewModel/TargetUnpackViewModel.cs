@@ -1,0 +1,170 @@
+using System;
+using System.IO;
+using System.Windows.Controls;
+using WebGate.Model;
+using WebGate.Utility;
+
+namespace WebGate.ViewModel
+{
+    internal partial class TargetUnpackViewModel : ViewModelBase
+    {
+        const string DOWNLOAD_MARKER_FILE_NAME = "downloadSucceeded.txt";
+
+        private ModelBase DownloadingModel;
+        public Func<bool> ActionExtract;
+
+        //Zipファイルを解凍するパスを設定する
+        #region ExtractDirectory
+
+
+        private string RunTimeAsianCabPath
+        {
+            get
+            {
+                return ((TargetDownloadingModel)this.DownloadingModel).AsianCabFilePath;
+            }
+            set
+            {
+                ((TargetDownloadingModel)this.DownloadingModel).AsianCabFilePath=value;
+                OnPropertyChanged("");
+            }
+        }
+
+        #endregion  ExtractDirectory
+
+        public bool AsianCabUnzipFlag
+        {
+            get
+            {
+                return ((TargetDownloadingModel)this.DownloadingModel).IsAsianCabUnpack;
+            }
+            set
+            {
+                ((TargetDownloadingModel)this.DownloadingModel).IsAsianCabUnpack=value;
+                OnPropertyChanged("");
+            }
+        }
+
+
+        //解凍プログレス処理停止
+        #region ProgressInfo
+        public bool IsExtractKilled { get; set; }
+        #endregion ProgressInfo
+        public void KillThread()
+        {
+            IsExtractKilled=true;
+        }
+
+        //尋ねる処理(解凍の成功率)
+        #region ExtractInfo
+
+        bool ExtractFailed
+        {
+            set
+            {
+                MainViewModel mainvm = ((MainViewModel)_parent);
+                mainvm.TargetDownloadingViewModel.ExtractFailed=value;
+            }
+        }
+
+
+       
+        bool DownloadingSuccess
+        {
+            get
+            {
+                MainViewModel mainvm = ((MainViewModel)_parent);
+                return mainvm.TargetDownloadingViewModel.DownloadingSuccess;
+            }
+            set
+            {
+                MainViewModel mainvm = ((MainViewModel)_parent);
+                mainvm.TargetDownloadingViewModel.DownloadingSuccess=value;
+                OnPropertyChanged("");
+            }
+        }
+
+
+
+        #endregion ExtractInfo
+
+        /// <summary>
+        /// 解凍ファイルのパスを検証し、解凍実行メソッドを作成する
+        /// </summary>
+        //解凍処理
+        #region Extract
+        public void Extract()
+        {
+            do
+            {
+                if(this.IsExtractKilled)return;
+                if (DownloadingSuccess && ActionExtract != null && ActionExtract())
+                {
+                    ActionExtract = () => { return false; };
+                    Value = 85.0;
+                    DownloadingSuccess=false;
+                    ExtractInfo=true;
+                    string targetdownloaddirectory = this.DonloadDirectory;
+                    LastUnzipSucceed(targetdownloaddirectory + "Installer\\SetUp.exe");
+                    if (CabUnzipFlag && AsianCabUnzipFlag && !ExtractCabFiles(this.RunTimeAsianCabPath))
+                    {
+                        this.EnableExtractInfo(false);
+                        Value = 100.0;
+                        ((MainViewModel)_parent).SwitchPanelViewModel.VisabilityEnable(false, true);
+                        continue;
+                    }
+                    if (CabUnzipFlag)
+                    {
+                        if (!ExtractCabFiles(RuntimeCabPath))
+                        {
+                            EnableExtractInfo(false);
+                            Value = 100.0;
+                            ((MainViewModel)_parent).SwitchPanelViewModel.VisabilityEnable(false, true);
+                            continue;
+                        }
+                        RemoveReadOnly();
+                        FlagDownloadSucceed(DonloadDirectory+ "Installer\\" + DOWNLOAD_MARKER_FILE_NAME);
+                    }
+
+                    this.EnableExtractInfo(true);
+                    Value = 100.0;
+                    ((MainViewModel)_parent).SwitchPanelViewModel.VisabilityEnable(true, false);
+                    break;
+                }
+                else
+                {
+                    System.Threading.Thread.Sleep(50);
+                }
+            } while (true);
+        }
+
+        private void EnableExtractInfo(bool _iSsuccess)
+        {
+            ExtractInfo=false;
+            ExtractSuccess = _iSsuccess;
+            ExtractFailed=(_iSsuccess ? 0 : 1) == 1;
+        }
+
+        /// <summary>
+        /// runtime確認ファイルを作る。
+        /// </summary>
+        private void FlagDownloadSucceed(string _path)
+        {
+            try
+            {
+                FileStream fileout = File.Create(_path);
+                fileout.Close();
+            }
+            catch (Exception e)
+            {
+                string errormsg = string.Format(
+                    "runtime確認ファイル{0}の作成に失敗しました。\n\n{1}"
+                    , _path
+                    , e.Message
+                );
+                Utility.Log4net.MessageErrShowLog(errormsg);
+            }
+        }
+        #endregion Extract
+    }
+}

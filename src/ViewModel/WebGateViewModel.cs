@@ -1,0 +1,323 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Threading;
+
+using WebGate.Model;
+using WebGate.Utility;
+using log4net;
+
+namespace WebGate.ViewModel
+{
+    internal partial class WebGateViewModel : ViewModelBase
+    {
+        #region <<#Variables#>>
+        private WebGate.ViewModel.DependencyObjects.WebBrowserCreationProperties m_webBrowserCreationProperties = new WebGate.ViewModel.DependencyObjects.WebBrowserCreationProperties();
+        ModelBase TargetConfingModel;
+        ModelBase TargetAuthModel;
+
+        readonly int TimeOutSeconds;  
+        ProjectWin.ProjectWin m_proj;
+        DispatcherTimer dispatcherTimer;
+        public DateTime startDispatcherTime;
+        bool m_IsTimerActive;
+
+        WebGate.Model.WebGateModel WebGateModelPri;
+        #endregion
+
+        //----------------<<WebGateViewModel>>----------------
+        public WebGateViewModel(
+            ViewModelBase _vm,
+            ModelBase _configmodel,
+            ModelBase _authmodel)
+            : base(_vm, null)
+        {
+            TargetConfingModel = _configmodel as TargetConfigModel;
+            TargetAuthModel = _authmodel as TargetAuthModel;
+            WebGateModelPri = new WebGate.Model.WebGateModel();
+            SelectMainPage = 0;
+
+            //Diagnostics TCP Timer
+            dispatcherTimer = new DispatcherTimer();
+            startDispatcherTime = new DateTime();
+            TimeOutSeconds = 900;
+
+            IsMonitorStart = false;
+            IsTurnToHome = false;
+
+            //モニタメイン画面の言語取得
+            (TargetConfingModel as TargetConfigModel).CurrentLanguage = WebLang/*5*/;
+        }
+        #region Properties
+        //----------------<<WebView2プロパティ初期化>>----------------
+        //..子画面追加
+        public object MonitorWin
+        {
+            get { return m_proj; }
+            set
+            {
+                m_proj = value as ProjectWin.ProjectWin;
+                OnPropertyChanged("");
+            }
+        }
+
+        //----------------<<WebView2初期化実行>>----------------
+        private void InitWebView2()
+        {
+            //---------<<WebそれぞれのURIフォーマット作成>>--------
+
+            //..設定画面から受け取ったHTTPS設定フラグで、プロトコルを決定
+            if ((TargetConfingModel as TargetConfigModel).IsHttps)
+            {
+                HttpProtocol = "https://";
+            }
+            else
+            {
+                HttpProtocol = "http://";
+            }
+
+            WebLang = (TargetConfingModel as TargetConfigModel).CurrentLanguage;
+
+            //..サーバーメイン画面用URIフォーマット(サーバーURI)
+            ProjectVars = string.Format("{0}{1}/index.html?lang={3}", HttpProtocol, Ip, Port, WebLang);
+            //..システム診断用URIフォーマット(Webサーバー)
+            ProjectDiagnostics = string.Format("{0}{1}:{2}/diagnostics/webserver.html?lang={3}", HttpProtocol, Ip, Port, WebLang);
+            //..システム診断用URIフォーマット(TCPポート)
+            TcpDiagnostics = string.Format("{0}{1}:{2}/diagnostics/tcpport.html?lang={3}", HttpProtocol, Ip, Port, WebLang);
+
+            //..システム診断用URIフォーマット(メモリ)
+            MemoryDiagnostics = string.Format("{0}{1}:{2}/diagnostics/memory.html?lang={3}", HttpProtocol, Ip, Port, WebLang);
+            //..メンテナンス用URIフォーマット(WEBサーバー)
+            WebServerUrl = string.Format("{0}{1}:{2}/", HttpProtocol, Ip, Port);
+            //..データハンドリング用URIフォーマット(メイン)
+            DataMain = string.Format("{0}{1}:{2}/", HttpProtocol, Ip, Port);
+            //..データハンドリング用URIフォーマット(サブ)
+            DataSecondary = string.Format("{0}{1}:{2}/", HttpProtocol, Ip, Port);
+
+            //..データハンドリング用URIフォーマット(CSV)
+            DataRemovable = string.Format("{0}{1}:{2}/", HttpProtocol, Ip, Port);
+        }
+
+        //..Project起動
+        public void MonitorInit()
+        {
+            //..IPアドレス取得
+            Ip = (TargetConfingModel as TargetConfigModel).TargetIp;
+
+            //..ポート番号取得
+            this.Port = (TargetConfingModel as TargetConfigModel).TargetPort;
+
+            //..ユーザー認証情報取得
+            this.User = (TargetAuthModel as TargetAuthModel).TargetUserName;
+            this.PassWord = (this.TargetAuthModel as TargetAuthModel).TargetPassWord;
+
+            //..オブジェクトProject生成
+            MonitorWin = new ProjectWin.ProjectWin(Ip, Port, User, PassWord);
+
+            //..Koohi.exe起動
+            string errStr = "";
+            bool result = (MonitorWin as ProjectWin.ProjectWin).SpawnKoohiProcess(out errStr);
+
+            if (errStr != "")
+            {
+                Log4net.MessageErrShow(errStr, "Server monitor connection failed.");
+            }
+        }
+
+        #endregion
+
+        #region <<Event Hander>>
+        //----------------<<メインウィンドウとProjectを紐付け>>----------------
+        public void MonitorStart(object sender, EventArgs e)
+        {
+            //..取得した値からProject生成取得
+            MonitorInit();
+
+            //..Projectメインウィンドウ準備が完了してから、WebViewの初期化
+            InitWebView2();
+        }
+
+        //..Project接続情報取得用
+        private void DispatherGetTimer(object o, EventArgs args)
+        {
+            string outStr = "";
+            DateTime now = DateTime.Now;
+            TimeSpan ts = now - startDispatcherTime;
+            m_IsTimerActive = true;
+
+            //..ハンドル取得
+            if ((MonitorWin as ProjectWin.ProjectWin).GetChildHandle() == IntPtr.Zero)
+            {
+                (MonitorWin as ProjectWin.ProjectWin).GetChildHandle(out outStr);
+            }
+
+            //..エラー確認
+            if ((outStr != "") || ((MonitorWin as ProjectWin.ProjectWin).GetChildHandle() == IntPtr.Zero && ts.TotalSeconds > TimeOutSeconds))
+            {
+                Log4net.MessageErrShow(outStr, "Server monitor connection failed.");
+                dispatcherTimer.Stop();
+            }
+
+            if ((MonitorWin as ProjectWin.ProjectWin).GetChildHandle() != IntPtr.Zero)
+            {
+                IsMonitorStart = true;
+                dispatcherTimer.Stop();
+            }
+        }
+
+        //----------------<<Projectウィンドウ活性ハンドル修正>>----------------
+        //..Projectメインウィンドウ活性化
+        public void MonitorActived(object sender, EventArgs e)
+        {
+            //..子画面ハンドル取得しておく
+            GetChildHandle();
+        }
+        #endregion
+        #region Others
+        public void MonitorStop()
+        {
+            #region <<Koohi.exe終了>>
+            //---------<<Koohi.exe終了>>-------------
+            //..HTTPサーバ子画面のプロセス終了
+            if (MonitorWin != null)
+            {
+                (MonitorWin as ProjectWin.ProjectWin).ChildDispose();
+                MonitorWin = null;
+            }
+
+            //..Timer stop
+            m_IsTimerActive = false;
+           
+            #endregion
+        }
+
+        #endregion
+
+        #region <<Webブラウザー挙動設定>>
+        string HttpProtocol { get; set; }
+        string WebLang { get; set; }
+        public string User 
+        { 
+            get { return this.WebGateModelPri.User; }
+            set 
+            {
+                this.WebGateModelPri.User = value;
+                OnPropertyChanged("User");
+            } 
+        }
+
+        public string PassWord
+        {
+            get
+            {
+                return this.WebGateModelPri.PassWord;
+            }
+            set
+            {
+                this.WebGateModelPri.PassWord = value;
+                OnPropertyChanged("PassWord");
+            }
+        }
+
+        //..モニタ開始フラグ制御
+        public bool IsMonitorStart 
+        { 
+            get { return WebGateModelPri.IsMonitorStart; }
+            set
+            {
+
+                WebGateModelPri.IsMonitorStart = value;
+                OnPropertyChanged("");
+            }
+        }
+
+        public bool IsTurnToHome
+        {
+            set
+            {
+                this.WebGateModelPri.IsTurnToHome = value;
+                OnPropertyChanged("");
+            }
+        }
+
+        public string TcpDiagnostics
+        {
+            get { return this.WebGateModelPri.TcpDiagnostics; }
+            set
+            {
+                this.WebGateModelPri.TcpDiagnostics = value;
+                OnPropertyChanged("TCP");
+            }
+        }
+
+        public string MemoryDiagnostics
+        {
+            get { return this.WebGateModelPri.MemoryDiagnostics; }
+            set
+            {
+                this.WebGateModelPri.MemoryDiagnostics = value;
+                OnPropertyChanged();
+            }
+        }
+
+        public string ProjectDiagnostics
+        {
+            set
+            {
+                this.WebGateModelPri.ProjectDiagnostics = value;
+                OnPropertyChanged("");
+            }
+        }
+
+        public string DataRemovable
+        {
+            set
+            {
+                this.WebGateModelPri.DataRemovable = value;
+                OnPropertyChanged("");
+            }
+        }
+
+        public int SelectMainPage
+        {
+            get { return this.WebGateModelPri.SelectMainPage; }
+            set
+            {
+                this.WebGateModelPri.SelectMainPage = value;
+                OnPropertyChanged("");
+            }
+        }
+
+        public bool IsDiagnositcsExpander
+        {
+            get { return WebGateModelPri.IsDiagnositcsExpander; }
+        }
+
+        public bool IsMaintenanceExpander
+        {
+            get { return WebGateModelPri.IsMaintenanceExpander; }
+            set
+            {
+                this.WebGateModelPri.IsMaintenanceExpander = value;
+                OnPropertyChanged("");
+            }
+        }
+
+        public WebGate.ViewModel.DependencyObjects.WebBrowserCreationProperties webBrowserCreationProperties
+        {
+            get { return m_webBrowserCreationProperties; }
+            set
+            {
+                m_webBrowserCreationProperties = value;
+                OnPropertyChanged("");
+            }
+        }
+
+        public ICommand IgnoreCertCommand { get; set; }
+        public ICommand BrowserRightClickCommand { get; set; }
+        public ICommand ReconnCommand { get; set; }
+        public ICommand LoadBrowserCommand { get; set; }
+        #endregion
+    }
+}
