@@ -16,6 +16,10 @@ namespace WebGate.ViewModel
         public ICommand MoveWindowCmd { get; set; }
         public Action ChangeWindowAction { get; set; }
 
+        public MainViewModel() : base(null, null)
+        {
+        }
+
         public void OnClose(object sender, EventArgs e)
         {
             TargetDownloadingViewModel.KillThread();

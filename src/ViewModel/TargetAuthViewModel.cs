@@ -2,7 +2,6 @@ using WebGate.ViewModel.Commands;
 using WebGate.Utility;
 using WebGate.Model;
 using System.Security;
-using ProjectWin.Login;
 using System.Windows;
 
 namespace WebGate.ViewModel
@@ -11,12 +10,37 @@ namespace WebGate.ViewModel
     {
         private ModelBase TargetModel;
 
+        public TargetAuthViewModel(ViewModelBase _vm, ModelBase _model) : base(_vm, _model)
+        {
+            TargetModel = _model;
+        }
+
         public string UserName
         {
             get
             {
                 TargetAuthModel dmodel = TargetModel as TargetAuthModel;
                 return dmodel.TargetUserName;
+            }
+            set
+            {
+                TargetAuthModel dmodel = TargetModel as TargetAuthModel;
+                dmodel.TargetUserName = value;
+                OnPropertyChanged("");
+            }
+        }
+
+        public string PassWord
+        {
+            get
+            {
+                TargetAuthModel dmodel = TargetModel as TargetAuthModel;
+                return dmodel.TargetPassWord;
+            }
+            set
+            {
+                TargetAuthModel dmodel = TargetModel as TargetAuthModel;
+                dmodel.TargetPassWord = value;
             }
         }
     }

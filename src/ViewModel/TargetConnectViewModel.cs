@@ -23,6 +23,11 @@ namespace WebGate.ViewModel
             {
                 return (this._pmodel as TargetConfigModel).IsHttps;
             }
+            set
+            {
+                (this._pmodel as TargetConfigModel).IsHttps = value;
+                OnPropertyChanged("");
+            }
         }
 
         public string Ip
@@ -116,7 +121,7 @@ namespace WebGate.ViewModel
             return true;
         }
 
-        private async Task<bool> ClientConnect(string _user,string _password)
+        public async Task<bool> ClientConnect(string _user,string _password)
         {
             try
             {

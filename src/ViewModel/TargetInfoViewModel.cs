@@ -1,6 +1,7 @@
 using System.Windows.Input;
 using WebGate.Model;
 using WebGate.Utility;
+using WebGate.ViewModel.Commands;
 
 namespace WebGate.ViewModel
 {
@@ -15,6 +16,16 @@ namespace WebGate.ViewModel
         private TargetConfigModel m_selectedbookmark;
         private BookmarkModelCollection m_targetbookmarkcollections;
         private bool m_isDeleteEnable;
+
+        public TargetInfoViewModel(ViewModelBase _vm, ModelBase _model) : base(_vm, _model)
+        {
+            Model = _model as TargetConfigModel;
+            m_DefaultIp = "192.168.0.1";
+            m_DefaultPort = "80";
+            m_targetbookmarkcollections = IpBookmark.Get().GetInfo();
+            DeleteCommand = new DeleteTargetConfigCommand(this);
+            AboutCommand = new AboutCommand();
+        }
 
         #region Input
 
@@ -50,6 +61,20 @@ namespace WebGate.ViewModel
         public TargetConfigModel SelectedBookMark
         {
             get { return this.m_selectedbookmark; }
+            set
+            {
+                this.m_selectedbookmark = value;
+                this.IsDeleteEnable = (value != null);
+                OnPropertyChanged("");
+            }
+        }
+
+        /// <summary>
+        /// ブックマーク一覧
+        /// </summary>
+        public BookmarkModelCollection TargetBookMarkCollection
+        {
+            get { return this.m_targetbookmarkcollections; }
         }
 
         /// <summary>
@@ -61,7 +86,15 @@ namespace WebGate.ViewModel
         /// <summary>
         /// GDC削除可否イベント
         /// </summary>
-        public bool IsDeleteEnable { get { return this.m_isDeleteEnable; } }
+        public bool IsDeleteEnable
+        {
+            get { return this.m_isDeleteEnable; }
+            set
+            {
+                this.m_isDeleteEnable = value;
+                OnPropertyChanged("");
+            }
+        }
         #endregion Input
 
         /// <summary>

@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using System.Windows.Controls;
 using WebGate.Model;
 using WebGate.Utility;
@@ -13,8 +15,30 @@ namespace WebGate.ViewModel
         private ModelBase DownloadingModel;
         public Func<bool> ActionExtract;
 
+        public TargetUnpackViewModel(ViewModelBase _vm, ModelBase _model) : base(_vm, _model)
+        {
+            DownloadingModel = _model;
+            new Thread(Extract) { IsBackground = true }.Start();
+        }
+
         //Zipファイルを解凍するパスを設定する
         #region ExtractDirectory
+
+        private string DonloadDirectory
+        {
+            get
+            {
+                return ((TargetDownloadingModel)this.DownloadingModel).DownloadDirectory;
+            }
+        }
+
+        private string RuntimeCabPath
+        {
+            get
+            {
+                return ((TargetDownloadingModel)this.DownloadingModel).RuntimeCabFilePath;
+            }
+        }
 
 
         private string RunTimeAsianCabPath
@@ -31,6 +55,19 @@ namespace WebGate.ViewModel
         }
 
         #endregion  ExtractDirectory
+
+        public bool CabUnzipFlag
+        {
+            get
+            {
+                return ((TargetDownloadingModel)this.DownloadingModel).IsCabUnpack;
+            }
+            set
+            {
+                ((TargetDownloadingModel)this.DownloadingModel).IsCabUnpack=value;
+                OnPropertyChanged("");
+            }
+        }
 
         public bool AsianCabUnzipFlag
         {
@@ -49,6 +86,15 @@ namespace WebGate.ViewModel
         //解凍プログレス処理停止
         #region ProgressInfo
         public bool IsExtractKilled { get; set; }
+
+        double Value
+        {
+            set
+            {
+                MainViewModel mainvm = ((MainViewModel)_parent);
+                mainvm.TargetDownloadingViewModel.Value=value;
+            }
+        }
         #endregion ProgressInfo
         public void KillThread()
         {
@@ -57,6 +103,24 @@ namespace WebGate.ViewModel
 
         //尋ねる処理(解凍の成功率)
         #region ExtractInfo
+
+        bool ExtractInfo
+        {
+            set
+            {
+                MainViewModel mainvm = ((MainViewModel)_parent);
+                mainvm.TargetDownloadingViewModel.ExtractInfo=value;
+            }
+        }
+
+        bool ExtractSuccess
+        {
+            set
+            {
+                MainViewModel mainvm = ((MainViewModel)_parent);
+                mainvm.TargetDownloadingViewModel.ExtractSuccess=value;
+            }
+        }
 
         bool ExtractFailed
         {
@@ -143,6 +207,50 @@ namespace WebGate.ViewModel
             ExtractInfo=false;
             ExtractSuccess = _iSsuccess;
             ExtractFailed=(_iSsuccess ? 0 : 1) == 1;
+        }
+
+        /// <summary>
+        /// 前回の解凍が完了していれば、解凍しない
+        /// </summary>
+        private void LastUnzipSucceed(string _setupPath)
+        {
+            CabUnzipFlag = !(File.Exists(_setupPath) && File.Exists(DonloadDirectory + "Installer\\" + DOWNLOAD_MARKER_FILE_NAME));
+        }
+
+        /// <summary>
+        /// expand.exeでcabファイルを解凍する
+        /// </summary>
+        private bool ExtractCabFiles(string _cab)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("expand.exe", "\"" + _cab + "\" -F:* \"" + DonloadDirectory.TrimEnd('\\') + "\"")
+            {
+                UseShellExecute = false,
+                CreateNoWindow = true
+            };
+            try
+            {
+                using (Process process = Process.Start(info))
+                {
+                    process.WaitForExit();
+                    return process.ExitCode == 0;
+                }
+            }
+            catch (Exception e)
+            {
+                Utility.Log4net.MessageErrShowLog(e.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 解凍したファイルの読み取り専用属性を外す
+        /// </summary>
+        private void RemoveReadOnly()
+        {
+            foreach (string file in Directory.GetFiles(DonloadDirectory, "*", SearchOption.AllDirectories))
+            {
+                File.SetAttributes(file, File.GetAttributes(file) & ~FileAttributes.ReadOnly);
+            }
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 using WebGate.Model;
 using WebGate.Utility;
 
@@ -9,12 +10,23 @@ namespace WebGate.ViewModel
         protected ViewModelBase _parent;
         protected ModelBase _pmodel;
 
+        public ViewModelBase(ViewModelBase _vm, ModelBase _model)
+        {
+            _parent = _vm;
+            _pmodel = _model;
+        }
+
         /// <summary>
         /// イベントプロパティ
         /// </summary>
         #region Event Property
 
         public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void OnPropertyChanged([CallerMemberName] string propertyName = "")
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
 
         #endregion Event Property
     }

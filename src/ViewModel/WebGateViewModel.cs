@@ -6,6 +6,8 @@ using System.Windows.Threading;
 
 using WebGate.Model;
 using WebGate.Utility;
+using WebGate.ViewModel.Commands;
+using WebGate.ViewModel.DependencyObjects;
 using log4net;
 
 namespace WebGate.ViewModel
@@ -42,9 +44,14 @@ namespace WebGate.ViewModel
             dispatcherTimer = new DispatcherTimer();
             startDispatcherTime = new DateTime();
             TimeOutSeconds = 900;
+            dispatcherTimer.Interval = TimeSpan.FromSeconds(1);
+            dispatcherTimer.Tick += DispatherGetTimer;
 
             IsMonitorStart = false;
             IsTurnToHome = false;
+
+            ReconnCommand = new ReconnectCommand(this);
+            SwitchPageCmd = new SwitchPageCommand(this);
 
             //モニタメイン画面の言語取得
             (TargetConfingModel as TargetConfigModel).CurrentLanguage = WebLang/*5*/;
@@ -79,8 +86,12 @@ namespace WebGate.ViewModel
 
             WebLang = (TargetConfingModel as TargetConfigModel).CurrentLanguage;
 
+            //..Webページの認証情報
+            WebBrowserDependencyObject.setUserName(User);
+            WebBrowserDependencyObject.setPassword(PassWord);
+
             //..サーバーメイン画面用URIフォーマット(サーバーURI)
-            ProjectVars = string.Format("{0}{1}/index.html?lang={3}", HttpProtocol, Ip, Port, WebLang);
+            ProjectVars = string.Format("{0}{1}:{2}/index.html?lang={3}", HttpProtocol, Ip, Port, WebLang);
             //..システム診断用URIフォーマット(Webサーバー)
             ProjectDiagnostics = string.Format("{0}{1}:{2}/diagnostics/webserver.html?lang={3}", HttpProtocol, Ip, Port, WebLang);
             //..システム診断用URIフォーマット(TCPポート)
@@ -122,6 +133,16 @@ namespace WebGate.ViewModel
             if (errStr != "")
             {
                 Log4net.MessageErrShow(errStr, "Server monitor connection failed.");
+            }
+        }
+
+        //..子画面ハンドル取得タイマー開始
+        public void GetChildHandle()
+        {
+            if (!m_IsTimerActive)
+            {
+                startDispatcherTime = DateTime.Now;
+                dispatcherTimer.Start();
             }
         }
 
@@ -197,6 +218,8 @@ namespace WebGate.ViewModel
         #region <<Webブラウザー挙動設定>>
         string HttpProtocol { get; set; }
         string WebLang { get; set; }
+        public string Ip { get; set; }
+        public string Port { get; set; }
         public string User 
         { 
             get { return this.WebGateModelPri.User; }
@@ -241,13 +264,53 @@ namespace WebGate.ViewModel
             }
         }
 
+        public string ProjectVars
+        {
+            get { return this.WebGateModelPri.ProjectVars; }
+            set
+            {
+                this.WebGateModelPri.ProjectVars = value;
+                OnPropertyChanged("");
+            }
+        }
+
+        public string WebServerUrl
+        {
+            get { return this.WebGateModelPri.WebServerUrl; }
+            set
+            {
+                this.WebGateModelPri.WebServerUrl = value;
+                OnPropertyChanged("");
+            }
+        }
+
+        public string DataMain
+        {
+            get { return this.WebGateModelPri.DataMain; }
+            set
+            {
+                this.WebGateModelPri.DataMain = value;
+                OnPropertyChanged("");
+            }
+        }
+
+        public string DataSecondary
+        {
+            get { return this.WebGateModelPri.DataSecondary; }
+            set
+            {
+                this.WebGateModelPri.DataSecondary = value;
+                OnPropertyChanged("");
+            }
+        }
+
         public string TcpDiagnostics
         {
             get { return this.WebGateModelPri.TcpDiagnostics; }
             set
             {
                 this.WebGateModelPri.TcpDiagnostics = value;
-                OnPropertyChanged("TCP");
+                OnPropertyChanged("TcpDiagnostics");
             }
         }
 
@@ -263,6 +326,7 @@ namespace WebGate.ViewModel
 
         public string ProjectDiagnostics
         {
+            get { return this.WebGateModelPri.ProjectDiagnostics; }
             set
             {
                 this.WebGateModelPri.ProjectDiagnostics = value;
@@ -272,6 +336,7 @@ namespace WebGate.ViewModel
 
         public string DataRemovable
         {
+            get { return this.WebGateModelPri.DataRemovable; }
             set
             {
                 this.WebGateModelPri.DataRemovable = value;
@@ -318,6 +383,7 @@ namespace WebGate.ViewModel
         public ICommand BrowserRightClickCommand { get; set; }
         public ICommand ReconnCommand { get; set; }
         public ICommand LoadBrowserCommand { get; set; }
+        public ICommand SwitchPageCmd { get; set; }
         #endregion
     }
 }

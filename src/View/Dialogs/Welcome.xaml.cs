@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using WebGate.ViewModel;
 
 namespace WebGate.View.Dialogs
 {
@@ -16,6 +17,13 @@ namespace WebGate.View.Dialogs
 
         private void Window_Closed(object sender, EventArgs e)
         {
+            (DataContext as MainViewModel).OnClose(sender, e);
+        }
+
+        private void PasswordBox_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            PasswordBox passwordBox = sender as PasswordBox;
+            (passwordBox.DataContext as TargetAuthViewModel).PassWord = passwordBox.Password;
         }
     }
 }

@@ -5,6 +5,11 @@ namespace WebGate.ViewModel.Commands
 {
     class DeleteTargetConfigCommand : CommonCommand
     {
+        public DeleteTargetConfigCommand(ViewModelBase _vm) : base(_vm)
+        {
+            ExecuteAction += DeleteCommand;
+        }
+
         /// <summary>
         /// 删除链表中的ip对应信息
         /// </summary>

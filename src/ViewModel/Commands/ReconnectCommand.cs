@@ -7,6 +7,11 @@ namespace WebGate.ViewModel.Commands
 {
     class ReconnectCommand : CommonCommand
     {
+        public ReconnectCommand(ViewModelBase _vm) : base(_vm)
+        {
+            ExecuteAction += Reconnect;
+        }
+
         /// <summary>
         /// 直接获取之前连接的IP信息重新连接
         /// </summary>

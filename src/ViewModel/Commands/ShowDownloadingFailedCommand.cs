@@ -4,6 +4,11 @@ namespace WebGate.ViewModel.Commands
 {
     class ShowDownloadingFailedCommand : CommonCommand
     {
+        public ShowDownloadingFailedCommand()
+        {
+            ExecuteAction += ShowFailedInfo;
+        }
+
         /// <summary>
         /// 显示解压失败信息
         /// </summary>

@@ -6,9 +6,9 @@ namespace WebGate.ViewModel.DependencyObjects
     public class FormHostDependencyObject : WindowsFormsHost
     {
         public static readonly DependencyProperty ContentControlProperty = 
-            DependencyProperty.RegisterAttached("ContentControl", typeof(string), typeof(FormHostDependencyObject), new FrameworkPropertyMetadata("", PropertyChaged));
+            DependencyProperty.RegisterAttached("ContentControl", typeof(object), typeof(FormHostDependencyObject), new FrameworkPropertyMetadata("", PropertyChaged));
 
-        public static void SetContentControl(UIElement element, string value)
+        public static void SetContentControl(UIElement element, object value)
         {
             element.SetValue(ContentControlProperty, value);
         }

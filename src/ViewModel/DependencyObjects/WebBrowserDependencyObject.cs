@@ -14,7 +14,7 @@ namespace WebGate.ViewModel.DependencyObjects
         {
             get;
             set;
-        }
+        } = new ObservableCollection<WebView2>();
 
         private static string m_user;
         private static string m_password;

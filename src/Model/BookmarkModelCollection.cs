@@ -1,0 +1,8 @@
+using System.Collections.ObjectModel;
+
+namespace WebGate.Model
+{
+    class BookmarkModelCollection : ObservableCollection<TargetConfigModel>
+    {
+    }
+}

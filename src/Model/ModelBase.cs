@@ -1,0 +1,6 @@
+namespace WebGate.Model
+{
+    class ModelBase
+    {
+    }
+}
