@@ -12,6 +12,7 @@ namespace WebGate.ViewModel
     class TargetConnectViewModel : ViewModelBase
     {
         private static bool isStartLoad = false;
+        private static bool isConnecting = false;
         public TargetConnectViewModel(ViewModelBase _vm, ModelBase _model) : base(_vm, _model)
         {
         }
@@ -75,6 +76,8 @@ namespace WebGate.ViewModel
             {
                 Application.Current.Dispatcher.Invoke(() =>
                 {
+                    //接続が先に終わった場合は開かない
+                    if (!isConnecting) return;
                     LoadingDialogInstance = new ConnectWaiting();
                     var model = new TargetConnectWaiting(_vm, null);
 
@@ -103,6 +106,7 @@ namespace WebGate.ViewModel
 
         public static void CloseWaiting(MainViewModel _vm)
         {
+            isConnecting = false;
             if (LoadingDialogInstance != null)
             {
                 Application.Current.Dispatcher.Invoke(() =>
@@ -126,6 +130,7 @@ namespace WebGate.ViewModel
             try
             {
                 HttpRequest httpRequest = new HttpRequest(_user, _password, this.Ip, this.Port, IsHttps);
+                isConnecting = true;
                 Task.Run(() => PopUpWaiting(_parent as MainViewModel));
                 var respone = await httpRequest.SendRequestAsync(httpRequest.m_CurrentUrl, HttpRequest.RequestMethod.GET, new StringContent(""));
                 if (respone.statusCode == HttpStatusCode.OK)
@@ -151,6 +156,7 @@ namespace WebGate.ViewModel
             }
             catch (Exception e)
             {
+                Log4net.MessageErrShow(e.Message, "网站连接失败！请检查网络状态.");
                 CloseWaiting(_parent as MainViewModel);
                 return false;
             }

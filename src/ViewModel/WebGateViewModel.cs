@@ -54,7 +54,7 @@ namespace WebGate.ViewModel
             SwitchPageCmd = new SwitchPageCommand(this);
 
             //モニタメイン画面の言語取得
-            (TargetConfingModel as TargetConfigModel).CurrentLanguage = WebLang/*5*/;
+            WebLang = (TargetConfingModel as TargetConfigModel).CurrentLanguage;
         }
         #region Properties
         //----------------<<WebView2プロパティ初期化>>----------------

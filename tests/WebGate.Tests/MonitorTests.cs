@@ -23,7 +23,7 @@ namespace WebGate.Tests
         [Fact]
         public void MonitorInitHostsTheRuntimeOfTheSharedTargetAndStopClearsIt()
         {
-            TargetConfigModel config = new TargetConfigModel { TargetIp = "127.0.0.1", TargetPort = "8443" };
+            TargetConfigModel config = new TargetConfigModel { TargetIp = "127.0.0.1", TargetPort = "8443", CurrentLanguage = "ja" };
             WebGateViewModel vm = Join(config);
 
             vm.MonitorInit();
@@ -32,6 +32,7 @@ namespace WebGate.Tests
             Assert.Equal("8443", vm.Port);
             Assert.Equal("admin", vm.User);
             Assert.Equal("secret", vm.PassWord);
+            Assert.Equal("ja", config.CurrentLanguage);
             Assert.NotNull(vm.MonitorWin);
 
             vm.MonitorStop();

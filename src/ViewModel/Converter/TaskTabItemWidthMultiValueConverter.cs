@@ -24,7 +24,7 @@ namespace WebGate.ViewModel.Converter
                 }
                 else return System.Windows.Data.Binding.DoNothing;
             }
-            catch (Exception) { return values; }
+            catch (Exception) { return System.Windows.Data.Binding.DoNothing; }
         }
 
 #pragma warning disable CS8609 // 关于定义至接口的可空性的 nullable 特性的参数不匹配，空值不会传递至该参数。
