@@ -1,10 +1,3 @@
-using System.Net.NetworkInformation;
-using System.Net.Sockets;
-using System.Security.Cryptography;
-using System.Security.Cryptography.X509Certificates;
-using System.Windows;
-using System.Windows.Controls;
-
 namespace WebGate.Utility
 {
     /// <summary>

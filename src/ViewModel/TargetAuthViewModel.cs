@@ -8,24 +8,22 @@ namespace WebGate.ViewModel
 {
     class TargetAuthViewModel : ViewModelBase
     {
-        private ModelBase TargetModel;
+        private TargetAuthModel TargetModel;
 
         public TargetAuthViewModel(ViewModelBase _vm, ModelBase _model) : base(_vm, _model)
         {
-            TargetModel = _model;
+            TargetModel = _model as TargetAuthModel;
         }
 
         public string UserName
         {
             get
             {
-                TargetAuthModel dmodel = TargetModel as TargetAuthModel;
-                return dmodel.TargetUserName;
+                return TargetModel.TargetUserName;
             }
             set
             {
-                TargetAuthModel dmodel = TargetModel as TargetAuthModel;
-                dmodel.TargetUserName = value;
+                TargetModel.TargetUserName = value;
                 OnPropertyChanged("");
             }
         }
@@ -34,13 +32,11 @@ namespace WebGate.ViewModel
         {
             get
             {
-                TargetAuthModel dmodel = TargetModel as TargetAuthModel;
-                return dmodel.TargetPassWord;
+                return TargetModel.TargetPassWord;
             }
             set
             {
-                TargetAuthModel dmodel = TargetModel as TargetAuthModel;
-                dmodel.TargetPassWord = value;
+                TargetModel.TargetPassWord = value;
             }
         }
     }

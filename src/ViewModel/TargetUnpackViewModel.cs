@@ -12,12 +12,12 @@ namespace WebGate.ViewModel
     {
         const string DOWNLOAD_MARKER_FILE_NAME = "downloadSucceeded.txt";
 
-        private ModelBase DownloadingModel;
+        private TargetDownloadingModel DownloadingModel;
         public Func<bool> ActionExtract;
 
         public TargetUnpackViewModel(ViewModelBase _vm, ModelBase _model) : base(_vm, _model)
         {
-            DownloadingModel = _model;
+            DownloadingModel = _model as TargetDownloadingModel;
             new Thread(Extract) { IsBackground = true }.Start();
         }
 
@@ -28,7 +28,7 @@ namespace WebGate.ViewModel
         {
             get
             {
-                return ((TargetDownloadingModel)this.DownloadingModel).DownloadDirectory;
+                return this.DownloadingModel.DownloadDirectory;
             }
         }
 
@@ -36,7 +36,7 @@ namespace WebGate.ViewModel
         {
             get
             {
-                return ((TargetDownloadingModel)this.DownloadingModel).RuntimeCabFilePath;
+                return this.DownloadingModel.RuntimeCabFilePath;
             }
         }
 
@@ -45,11 +45,11 @@ namespace WebGate.ViewModel
         {
             get
             {
-                return ((TargetDownloadingModel)this.DownloadingModel).AsianCabFilePath;
+                return this.DownloadingModel.AsianCabFilePath;
             }
             set
             {
-                ((TargetDownloadingModel)this.DownloadingModel).AsianCabFilePath=value;
+                this.DownloadingModel.AsianCabFilePath=value;
                 OnPropertyChanged("");
             }
         }
@@ -60,11 +60,11 @@ namespace WebGate.ViewModel
         {
             get
             {
-                return ((TargetDownloadingModel)this.DownloadingModel).IsCabUnpack;
+                return this.DownloadingModel.IsCabUnpack;
             }
             set
             {
-                ((TargetDownloadingModel)this.DownloadingModel).IsCabUnpack=value;
+                this.DownloadingModel.IsCabUnpack=value;
                 OnPropertyChanged("");
             }
         }
@@ -73,11 +73,11 @@ namespace WebGate.ViewModel
         {
             get
             {
-                return ((TargetDownloadingModel)this.DownloadingModel).IsAsianCabUnpack;
+                return this.DownloadingModel.IsAsianCabUnpack;
             }
             set
             {
-                ((TargetDownloadingModel)this.DownloadingModel).IsAsianCabUnpack=value;
+                this.DownloadingModel.IsAsianCabUnpack=value;
                 OnPropertyChanged("");
             }
         }
@@ -91,8 +91,7 @@ namespace WebGate.ViewModel
         {
             set
             {
-                MainViewModel mainvm = ((MainViewModel)_parent);
-                mainvm.TargetDownloadingViewModel.Value=value;
+                ((MainViewModel)_parent).TargetDownloadingViewModel.Value=value;
             }
         }
         #endregion ProgressInfo
@@ -108,8 +107,7 @@ namespace WebGate.ViewModel
         {
             set
             {
-                MainViewModel mainvm = ((MainViewModel)_parent);
-                mainvm.TargetDownloadingViewModel.ExtractInfo=value;
+                ((MainViewModel)_parent).TargetDownloadingViewModel.ExtractInfo=value;
             }
         }
 
@@ -117,8 +115,7 @@ namespace WebGate.ViewModel
         {
             set
             {
-                MainViewModel mainvm = ((MainViewModel)_parent);
-                mainvm.TargetDownloadingViewModel.ExtractSuccess=value;
+                ((MainViewModel)_parent).TargetDownloadingViewModel.ExtractSuccess=value;
             }
         }
 
@@ -126,8 +123,7 @@ namespace WebGate.ViewModel
         {
             set
             {
-                MainViewModel mainvm = ((MainViewModel)_parent);
-                mainvm.TargetDownloadingViewModel.ExtractFailed=value;
+                ((MainViewModel)_parent).TargetDownloadingViewModel.ExtractFailed=value;
             }
         }
 
@@ -137,13 +133,11 @@ namespace WebGate.ViewModel
         {
             get
             {
-                MainViewModel mainvm = ((MainViewModel)_parent);
-                return mainvm.TargetDownloadingViewModel.DownloadingSuccess;
+                return ((MainViewModel)_parent).TargetDownloadingViewModel.DownloadingSuccess;
             }
             set
             {
-                MainViewModel mainvm = ((MainViewModel)_parent);
-                mainvm.TargetDownloadingViewModel.DownloadingSuccess=value;
+                ((MainViewModel)_parent).TargetDownloadingViewModel.DownloadingSuccess=value;
                 OnPropertyChanged("");
             }
         }
@@ -168,8 +162,7 @@ namespace WebGate.ViewModel
                     Value = 85.0;
                     DownloadingSuccess=false;
                     ExtractInfo=true;
-                    string targetdownloaddirectory = this.DonloadDirectory;
-                    LastUnzipSucceed(targetdownloaddirectory + "Installer\\SetUp.exe");
+                    LastUnzipSucceed(this.DonloadDirectory + "Installer\\SetUp.exe");
                     if (CabUnzipFlag && AsianCabUnzipFlag && !ExtractCabFiles(this.RunTimeAsianCabPath))
                     {
                         this.EnableExtractInfo(false);
@@ -206,7 +199,7 @@ namespace WebGate.ViewModel
         {
             ExtractInfo=false;
             ExtractSuccess = _iSsuccess;
-            ExtractFailed=(_iSsuccess ? 0 : 1) == 1;
+            ExtractFailed = !_iSsuccess;
         }
 
         /// <summary>
@@ -237,7 +230,7 @@ namespace WebGate.ViewModel
             }
             catch (Exception e)
             {
-                Utility.Log4net.MessageErrShowLog(e.Message);
+                Log4net.MessageErrShowLog(e.Message);
                 return false;
             }
         }
@@ -270,7 +263,7 @@ namespace WebGate.ViewModel
                     , _path
                     , e.Message
                 );
-                Utility.Log4net.MessageErrShowLog(errormsg);
+                Log4net.MessageErrShowLog(errormsg);
             }
         }
         #endregion Extract

@@ -15,9 +15,9 @@ namespace WebGate.ViewModel
     internal partial class WebGateViewModel : ViewModelBase
     {
         #region <<#Variables#>>
-        private WebGate.ViewModel.DependencyObjects.WebBrowserCreationProperties m_webBrowserCreationProperties = new WebGate.ViewModel.DependencyObjects.WebBrowserCreationProperties();
-        ModelBase TargetConfingModel;
-        ModelBase TargetAuthModel;
+        private WebBrowserCreationProperties m_webBrowserCreationProperties = new WebBrowserCreationProperties();
+        TargetConfigModel TargetConfingModel;
+        TargetAuthModel TargetAuthModel;
 
         readonly int TimeOutSeconds;  
         ProjectWin.ProjectWin m_proj;
@@ -25,7 +25,7 @@ namespace WebGate.ViewModel
         public DateTime startDispatcherTime;
         bool m_IsTimerActive;
 
-        WebGate.Model.WebGateModel WebGateModelPri;
+        WebGateModel WebGateModelPri;
         #endregion
 
         //----------------<<WebGateViewModel>>----------------
@@ -37,7 +37,7 @@ namespace WebGate.ViewModel
         {
             TargetConfingModel = _configmodel as TargetConfigModel;
             TargetAuthModel = _authmodel as TargetAuthModel;
-            WebGateModelPri = new WebGate.Model.WebGateModel();
+            WebGateModelPri = new WebGateModel();
             SelectMainPage = 0;
 
             //Diagnostics TCP Timer
@@ -54,7 +54,7 @@ namespace WebGate.ViewModel
             SwitchPageCmd = new SwitchPageCommand(this);
 
             //モニタメイン画面の言語取得
-            WebLang = (TargetConfingModel as TargetConfigModel).CurrentLanguage;
+            WebLang = TargetConfingModel.CurrentLanguage;
         }
         #region Properties
         //----------------<<WebView2プロパティ初期化>>----------------
@@ -75,7 +75,7 @@ namespace WebGate.ViewModel
             //---------<<WebそれぞれのURIフォーマット作成>>--------
 
             //..設定画面から受け取ったHTTPS設定フラグで、プロトコルを決定
-            if ((TargetConfingModel as TargetConfigModel).IsHttps)
+            if (TargetConfingModel.IsHttps)
             {
                 HttpProtocol = "https://";
             }
@@ -84,7 +84,7 @@ namespace WebGate.ViewModel
                 HttpProtocol = "http://";
             }
 
-            WebLang = (TargetConfingModel as TargetConfigModel).CurrentLanguage;
+            WebLang = TargetConfingModel.CurrentLanguage;
 
             //..Webページの認証情報
             WebBrowserDependencyObject.setUserName(User);
@@ -114,21 +114,21 @@ namespace WebGate.ViewModel
         public void MonitorInit()
         {
             //..IPアドレス取得
-            Ip = (TargetConfingModel as TargetConfigModel).TargetIp;
+            Ip = TargetConfingModel.TargetIp;
 
             //..ポート番号取得
-            this.Port = (TargetConfingModel as TargetConfigModel).TargetPort;
+            this.Port = TargetConfingModel.TargetPort;
 
             //..ユーザー認証情報取得
-            this.User = (TargetAuthModel as TargetAuthModel).TargetUserName;
-            this.PassWord = (this.TargetAuthModel as TargetAuthModel).TargetPassWord;
+            this.User = TargetAuthModel.TargetUserName;
+            this.PassWord = this.TargetAuthModel.TargetPassWord;
 
             //..オブジェクトProject生成
             MonitorWin = new ProjectWin.ProjectWin(Ip, Port, User, PassWord);
 
             //..Koohi.exe起動
             string errStr = "";
-            bool result = (MonitorWin as ProjectWin.ProjectWin).SpawnKoohiProcess(out errStr);
+            m_proj.SpawnKoohiProcess(out errStr);
 
             if (errStr != "")
             {
@@ -168,19 +168,19 @@ namespace WebGate.ViewModel
             m_IsTimerActive = true;
 
             //..ハンドル取得
-            if ((MonitorWin as ProjectWin.ProjectWin).GetChildHandle() == IntPtr.Zero)
+            if (m_proj.GetChildHandle() == IntPtr.Zero)
             {
-                (MonitorWin as ProjectWin.ProjectWin).GetChildHandle(out outStr);
+                m_proj.GetChildHandle(out outStr);
             }
 
             //..エラー確認
-            if ((outStr != "") || ((MonitorWin as ProjectWin.ProjectWin).GetChildHandle() == IntPtr.Zero && ts.TotalSeconds > TimeOutSeconds))
+            if ((outStr != "") || (m_proj.GetChildHandle() == IntPtr.Zero && ts.TotalSeconds > TimeOutSeconds))
             {
                 Log4net.MessageErrShow(outStr, "Server monitor connection failed.");
                 dispatcherTimer.Stop();
             }
 
-            if ((MonitorWin as ProjectWin.ProjectWin).GetChildHandle() != IntPtr.Zero)
+            if (m_proj.GetChildHandle() != IntPtr.Zero)
             {
                 IsMonitorStart = true;
                 dispatcherTimer.Stop();
@@ -203,7 +203,7 @@ namespace WebGate.ViewModel
             //..HTTPサーバ子画面のプロセス終了
             if (MonitorWin != null)
             {
-                (MonitorWin as ProjectWin.ProjectWin).ChildDispose();
+                m_proj.ChildDispose();
                 MonitorWin = null;
             }
 
@@ -369,7 +369,7 @@ namespace WebGate.ViewModel
             }
         }
 
-        public WebGate.ViewModel.DependencyObjects.WebBrowserCreationProperties webBrowserCreationProperties
+        public WebBrowserCreationProperties webBrowserCreationProperties
         {
             get { return m_webBrowserCreationProperties; }
             set

@@ -11,8 +11,7 @@ namespace WebGate.ViewModel.Converter
     {
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)//正向转换
         {
-            bool _b = (bool)value;
-            if (_b == true)
+            if ((bool)value)
             {
                 return Visibility.Visible;
             }
@@ -24,7 +23,7 @@ namespace WebGate.ViewModel.Converter
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            return ((byte)(Visibility)value == 0); //源是解包
+            return ((Visibility)value == Visibility.Visible); //源是解包
         }
 
     }

@@ -22,16 +22,14 @@ namespace WebGate.ViewModel.Converter
                         return 20d;
                     return newWidth - 1;     //若不减一，则子窗口内加之前的微小宽度会使加载出来的新页面覆盖原有的，只能看到上一页面
                 }
-                else return System.Windows.Data.Binding.DoNothing;
+                else return Binding.DoNothing;
             }
-            catch (Exception) { return System.Windows.Data.Binding.DoNothing; }
+            catch (Exception) { return Binding.DoNothing; }
         }
 
-#pragma warning disable CS8609 // 关于定义至接口的可空性的 nullable 特性的参数不匹配，空值不会传递至该参数。
         public object[] ConvertBack(object value, Type[] targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             throw new NotSupportedException();
         }
-#pragma warning restore CS8609 // 关于定义至接口的可空性的 nullable 特性的参数不匹配，空值不会传递至该参数。
     }
 }

@@ -1,3 +1,4 @@
+using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.Wpf;
 using System;
 using System.Collections.ObjectModel;
@@ -52,7 +53,7 @@ namespace WebGate.ViewModel.DependencyObjects
             obj.SetValue(BindableSourceProperty, value);
         }
 
-        private static void IsCoreWebView2InitializationCompleted(object o, Microsoft.Web.WebView2.Core.CoreWebView2InitializationCompletedEventArgs e)
+        private static void IsCoreWebView2InitializationCompleted(object o, CoreWebView2InitializationCompletedEventArgs e)
         {
             if (e.IsSuccess)   //COM组件加载成功
             {
@@ -65,16 +66,15 @@ namespace WebGate.ViewModel.DependencyObjects
                        args.Response.UserName = m_user;
                        args.Response.Password = m_password;
                    };
-                    m.CoreWebView2.ServerCertificateErrorDetected += delegate (object sender, Microsoft.Web.WebView2.Core.CoreWebView2ServerCertificateErrorDetectedEventArgs args)
+                    m.CoreWebView2.ServerCertificateErrorDetected += delegate (object sender, CoreWebView2ServerCertificateErrorDetectedEventArgs args)
                    {
-                       Microsoft.Web.WebView2.Core.CoreWebView2Certificate cer = args.ServerCertificate;
-                       if (args.ErrorStatus == Microsoft.Web.WebView2.Core.CoreWebView2WebErrorStatus.CertificateIsInvalid)
+                       if (args.ErrorStatus == CoreWebView2WebErrorStatus.CertificateIsInvalid)
                        {
-                           args.Action = Microsoft.Web.WebView2.Core.CoreWebView2ServerCertificateErrorAction.Default;  //证书无效时交由浏览器默认处理
+                           args.Action = CoreWebView2ServerCertificateErrorAction.Default;  //证书无效时交由浏览器默认处理
                        }
                        else
                        {
-                           args.Action = Microsoft.Web.WebView2.Core.CoreWebView2ServerCertificateErrorAction.Cancel;
+                           args.Action = CoreWebView2ServerCertificateErrorAction.Cancel;
                        }
                    };
                 }
@@ -99,8 +99,7 @@ namespace WebGate.ViewModel.DependencyObjects
             }
             catch (Exception ex)
             {
-                string Message = ex.Message;
-                WebGate.Utility.Log4net.MessageErrShowLog(Message);
+                Log4net.MessageErrShowLog(ex.Message);
             }
         }
     }
