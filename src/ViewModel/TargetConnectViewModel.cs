@@ -132,14 +132,14 @@ namespace WebGate.ViewModel
                 HttpRequest httpRequest = new HttpRequest(_user, _password, this.Ip, this.Port, IsHttps);
                 isConnecting = true;
                 Task.Run(() => PopUpWaiting(_parent as MainViewModel));
-                var respone = await httpRequest.SendRequestAsync(httpRequest.m_CurrentUrl, HttpRequest.RequestMethod.GET, new StringContent(""));
-                if (respone.statusCode == HttpStatusCode.OK)
+                var response = await httpRequest.SendRequestAsync(httpRequest.m_CurrentUrl, HttpRequest.RequestMethod.GET, new StringContent(""));
+                if (response.statusCode == HttpStatusCode.OK)
                 {
                     IsAuth = false;
                     CloseWaiting(_parent as MainViewModel);
                     return true;
                 }
-                else if (respone.statusCode == HttpStatusCode.Unauthorized)
+                else if (response.statusCode == HttpStatusCode.Unauthorized)
                 {
                     //权限认证
                     IsAuth = true;
@@ -148,7 +148,7 @@ namespace WebGate.ViewModel
                 }
                 else
                 {
-                    Log4net.MessageErrShow(string.Format("{0}", respone.statusCode), "网站连接失败！请检查网络状态.");
+                    Log4net.MessageErrShow(string.Format("{0}", response.statusCode), "网站连接失败！请检查网络状态.");
                     IsAuth = false;
                     CloseWaiting(_parent as MainViewModel);
                     return false;

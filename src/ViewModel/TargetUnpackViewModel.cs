@@ -24,7 +24,7 @@ namespace WebGate.ViewModel
         //Zipファイルを解凍するパスを設定する
         #region ExtractDirectory
 
-        private string DonloadDirectory
+        private string DownloadDirectory
         {
             get
             {
@@ -162,7 +162,7 @@ namespace WebGate.ViewModel
                     Value = 85.0;
                     DownloadingSuccess=false;
                     ExtractInfo=true;
-                    LastUnzipSucceed(this.DonloadDirectory + "Installer\\SetUp.exe");
+                    LastUnzipSucceed(this.DownloadDirectory + "Installer\\SetUp.exe");
                     if (CabUnzipFlag && AsianCabUnzipFlag && !ExtractCabFiles(this.RunTimeAsianCabPath))
                     {
                         this.EnableExtractInfo(false);
@@ -180,7 +180,7 @@ namespace WebGate.ViewModel
                             continue;
                         }
                         RemoveReadOnly();
-                        FlagDownloadSucceed(DonloadDirectory+ "Installer\\" + DOWNLOAD_MARKER_FILE_NAME);
+                        FlagDownloadSucceed(DownloadDirectory+ "Installer\\" + DOWNLOAD_MARKER_FILE_NAME);
                     }
 
                     this.EnableExtractInfo(true);
@@ -195,11 +195,11 @@ namespace WebGate.ViewModel
             } while (true);
         }
 
-        private void EnableExtractInfo(bool _iSsuccess)
+        private void EnableExtractInfo(bool _isSuccess)
         {
             ExtractInfo=false;
-            ExtractSuccess = _iSsuccess;
-            ExtractFailed = !_iSsuccess;
+            ExtractSuccess = _isSuccess;
+            ExtractFailed = !_isSuccess;
         }
 
         /// <summary>
@@ -207,7 +207,7 @@ namespace WebGate.ViewModel
         /// </summary>
         private void LastUnzipSucceed(string _setupPath)
         {
-            CabUnzipFlag = !(File.Exists(_setupPath) && File.Exists(DonloadDirectory + "Installer\\" + DOWNLOAD_MARKER_FILE_NAME));
+            CabUnzipFlag = !(File.Exists(_setupPath) && File.Exists(DownloadDirectory + "Installer\\" + DOWNLOAD_MARKER_FILE_NAME));
         }
 
         /// <summary>
@@ -215,7 +215,7 @@ namespace WebGate.ViewModel
         /// </summary>
         private bool ExtractCabFiles(string _cab)
         {
-            ProcessStartInfo info = new ProcessStartInfo("expand.exe", "\"" + _cab + "\" -F:* \"" + DonloadDirectory.TrimEnd('\\') + "\"")
+            ProcessStartInfo info = new ProcessStartInfo("expand.exe", "\"" + _cab + "\" -F:* \"" + DownloadDirectory.TrimEnd('\\') + "\"")
             {
                 UseShellExecute = false,
                 CreateNoWindow = true
@@ -240,7 +240,7 @@ namespace WebGate.ViewModel
         /// </summary>
         private void RemoveReadOnly()
         {
-            foreach (string file in Directory.GetFiles(DonloadDirectory, "*", SearchOption.AllDirectories))
+            foreach (string file in Directory.GetFiles(DownloadDirectory, "*", SearchOption.AllDirectories))
             {
                 File.SetAttributes(file, File.GetAttributes(file) & ~FileAttributes.ReadOnly);
             }

@@ -16,7 +16,7 @@ namespace WebGate.ViewModel
     {
         #region <<#Variables#>>
         private WebBrowserCreationProperties m_webBrowserCreationProperties = new WebBrowserCreationProperties();
-        TargetConfigModel TargetConfingModel;
+        TargetConfigModel TargetConfigModel;
         TargetAuthModel TargetAuthModel;
 
         readonly int TimeOutSeconds;  
@@ -35,7 +35,7 @@ namespace WebGate.ViewModel
             ModelBase _authmodel)
             : base(_vm, null)
         {
-            TargetConfingModel = _configmodel as TargetConfigModel;
+            TargetConfigModel = _configmodel as TargetConfigModel;
             TargetAuthModel = _authmodel as TargetAuthModel;
             WebGateModelPri = new WebGateModel();
             SelectMainPage = 0;
@@ -45,7 +45,7 @@ namespace WebGate.ViewModel
             startDispatcherTime = new DateTime();
             TimeOutSeconds = 900;
             dispatcherTimer.Interval = TimeSpan.FromSeconds(1);
-            dispatcherTimer.Tick += DispatherGetTimer;
+            dispatcherTimer.Tick += DispatcherGetTimer;
 
             IsMonitorStart = false;
             IsTurnToHome = false;
@@ -54,7 +54,7 @@ namespace WebGate.ViewModel
             SwitchPageCmd = new SwitchPageCommand(this);
 
             //モニタメイン画面の言語取得
-            WebLang = TargetConfingModel.CurrentLanguage;
+            WebLang = TargetConfigModel.CurrentLanguage;
         }
         #region Properties
         //----------------<<WebView2プロパティ初期化>>----------------
@@ -75,7 +75,7 @@ namespace WebGate.ViewModel
             //---------<<WebそれぞれのURIフォーマット作成>>--------
 
             //..設定画面から受け取ったHTTPS設定フラグで、プロトコルを決定
-            if (TargetConfingModel.IsHttps)
+            if (TargetConfigModel.IsHttps)
             {
                 HttpProtocol = "https://";
             }
@@ -84,7 +84,7 @@ namespace WebGate.ViewModel
                 HttpProtocol = "http://";
             }
 
-            WebLang = TargetConfingModel.CurrentLanguage;
+            WebLang = TargetConfigModel.CurrentLanguage;
 
             //..Webページの認証情報
             WebBrowserDependencyObject.setUserName(User);
@@ -114,10 +114,10 @@ namespace WebGate.ViewModel
         public void MonitorInit()
         {
             //..IPアドレス取得
-            Ip = TargetConfingModel.TargetIp;
+            Ip = TargetConfigModel.TargetIp;
 
             //..ポート番号取得
-            this.Port = TargetConfingModel.TargetPort;
+            this.Port = TargetConfigModel.TargetPort;
 
             //..ユーザー認証情報取得
             this.User = TargetAuthModel.TargetUserName;
@@ -160,7 +160,7 @@ namespace WebGate.ViewModel
         }
 
         //..Project接続情報取得用
-        private void DispatherGetTimer(object o, EventArgs args)
+        private void DispatcherGetTimer(object o, EventArgs args)
         {
             string outStr = "";
             DateTime now = DateTime.Now;

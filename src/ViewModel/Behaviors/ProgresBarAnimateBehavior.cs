@@ -27,12 +27,12 @@ namespace WebGate.ViewModel.Behaviors
                 return;
             }
             _IsAnimating = true;
-            DoubleAnimation db = new DoubleAnimation(e.OldValue, e.NewValue, new Duration(TimeSpan.FromSeconds(0.5)), FillBehavior.Stop);
-            db.Completed += Db_Completed;
-            AssociatedObject.BeginAnimation(RangeBase.ValueProperty, db);
+            DoubleAnimation animation = new DoubleAnimation(e.OldValue, e.NewValue, new Duration(TimeSpan.FromSeconds(0.5)), FillBehavior.Stop);
+            animation.Completed += Animation_Completed;
+            AssociatedObject.BeginAnimation(RangeBase.ValueProperty, animation);
         }
 
-        private void Db_Completed(object sender, EventArgs e)
+        private void Animation_Completed(object sender, EventArgs e)
         {
             _IsAnimating = false;
         }

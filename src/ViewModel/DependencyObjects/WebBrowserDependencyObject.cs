@@ -57,16 +57,16 @@ namespace WebGate.ViewModel.DependencyObjects
         {
             if (e.IsSuccess)   //COM组件加载成功
             {
-                WebView2 m = o as WebView2;//从对象把调用者由object换回WebView2
-                if (m.CoreWebView2 != null)
+                WebView2 webView = o as WebView2;//从对象把调用者由object换回WebView2
+                if (webView.CoreWebView2 != null)
                 {
-                    m.CoreWebView2.Settings.AreDevToolsEnabled = false;
-                    m.CoreWebView2.BasicAuthenticationRequested += (sender, args) =>
+                    webView.CoreWebView2.Settings.AreDevToolsEnabled = false;
+                    webView.CoreWebView2.BasicAuthenticationRequested += (sender, args) =>
                    {
                        args.Response.UserName = m_user;
                        args.Response.Password = m_password;
                    };
-                    m.CoreWebView2.ServerCertificateErrorDetected += delegate (object sender, CoreWebView2ServerCertificateErrorDetectedEventArgs args)
+                    webView.CoreWebView2.ServerCertificateErrorDetected += delegate (object sender, CoreWebView2ServerCertificateErrorDetectedEventArgs args)
                    {
                        if (args.ErrorStatus == CoreWebView2WebErrorStatus.CertificateIsInvalid)
                        {
