@@ -38,7 +38,7 @@ namespace WebGate.ViewModel
             TargetConfigModel = _configmodel as TargetConfigModel;
             TargetAuthModel = _authmodel as TargetAuthModel;
             WebGateModelPri = new WebGateModel();
-            SelectMainPage = 0;
+            SelectMainPage = (int)TabControlPageNo.HomePage;
 
             //Diagnostics TCP Timer
             dispatcherTimer = new DispatcherTimer();

@@ -45,7 +45,7 @@ namespace WebGate.Tests
             WebGateViewModel vm = Join(new TargetConfigModel());
 
             vm.SwitchPageCmd.Execute(TabControlPageNo.MemoryStatistics);
-            Assert.Equal(6, vm.SelectMainPage);
+            Assert.Equal((int)TabControlPageNo.MemoryStatistics, vm.SelectMainPage);
 
             vm.IsTurnToHome = true;
             Assert.Equal((int)TabControlPageNo.HomePage, vm.SelectMainPage);
