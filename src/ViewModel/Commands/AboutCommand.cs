@@ -14,7 +14,7 @@ namespace WebGate.ViewModel.Commands
         private void AboutShow(object parameter)
         {
             About About = new About();
-            var WindowOpened = System.Windows.Application.Current.Windows.OfType<Window>();
+            var WindowOpened = Application.Current.Windows.OfType<Window>();
             Window CurrentWindow = WindowOpened.SingleOrDefault(x => x.IsActive);   //System.Linq获取当前活动窗口
             About.Owner = CurrentWindow;
             About.ShowDialog();

@@ -6,7 +6,7 @@ namespace WebGate.ViewModel.DependencyObjects
     {
         public WebBrowserCreationProperties() : base()
         {
-            UserDataFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\" + "VIJEO Viewer";
+            UserDataFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\" + "VIJEO Viewer";
         }
     }
 }
